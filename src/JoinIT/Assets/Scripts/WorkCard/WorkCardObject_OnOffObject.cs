@@ -1,0 +1,5 @@
+public class WorkCardObject_OnOffObject : WorkCardObject {
+	public override void ChangeActivity() {
+		WorkCardGameObject.SetActive(!WorkCardGameObject.activeSelf);
+	}
+}
