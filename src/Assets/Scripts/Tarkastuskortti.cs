@@ -50,6 +50,8 @@ public class Tarkastuskortti : HandItem
    
    private void Update()
    {
+      _itemVisible = (isActive) ? OVRInput.Get(OVRInput.Button.PrimaryHandTrigger, VRControls.Instance.secondaryController) : false;
+
       if (!isActive)
       {
          transform.position = Vector3.down * 100;

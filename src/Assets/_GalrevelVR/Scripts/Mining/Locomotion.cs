@@ -127,6 +127,11 @@ public class Locomotion : MonoBehaviour {
         }
     }
 
+    public void TeleportPlayer(Vector3 position) {
+        _teleportPos = position;
+        StartCoroutine(TeleportToNewLocation());
+    }
+
     private IEnumerator TeleportToNewLocation() {
         _teleporting = false;
         _allowTeleport = false;

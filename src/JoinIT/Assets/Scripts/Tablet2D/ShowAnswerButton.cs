@@ -34,7 +34,7 @@ public class ShowAnswerButton : VRPressButton {
 			go.SetVisible(false);
 		}
 		if (GameManager.Instance.isInVR) {
-			LocomotionNew loco = FindObjectOfType<LocomotionNew>();
+			Locomotion loco = FindObjectOfType<Locomotion>();
 			WorkCardPanelItem panel = GetComponentInParent<WorkCardPanelItem>();
 			WorkCardObject[] allWorkCardObjects = FindObjectsOfType<WorkCardObject>(true);
 			foreach (WorkCardObject wco in allWorkCardObjects) {

@@ -1,0 +1,5 @@
+public enum Answer {
+	Empty,
+	Right,
+	Wrong
+}

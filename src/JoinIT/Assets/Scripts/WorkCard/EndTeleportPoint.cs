@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EndTeleportPoint : MonoBehaviour {
+	public Transform target;
+	public bool dontTeleport;
+	public HighlightObject[] highlightObjs;
+}

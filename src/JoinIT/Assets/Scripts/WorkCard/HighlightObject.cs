@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HighlightObject : MonoBehaviour {
+	public void SetVisible(bool visible) {
+		gameObject.SetActive(visible);
+	}
+}

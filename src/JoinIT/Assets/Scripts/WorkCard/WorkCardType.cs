@@ -1,0 +1,14 @@
+public enum WorkCardType {
+	ProtectionEquipment,
+	Cleaning,
+	BedrockQuality,
+	Supporting,
+	ElectricalSafety,
+	Ventilation,
+	AccessRestrictions,
+	Roads,
+	Equipments,
+	Instructions,
+	RadioReception,
+	Drainage
+}

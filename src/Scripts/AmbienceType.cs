@@ -1,0 +1,9 @@
+namespace Obdeto
+{
+    public enum AmbienceType
+    {
+        lobbyRoom,
+        TruckCabin,
+        outside
+    }
+}

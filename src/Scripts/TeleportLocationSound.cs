@@ -1,0 +1,9 @@
+namespace Obdeto
+{
+    public enum TeleportLocationSound
+    {
+        outsideDirt,
+        ladderAndDeck,
+        cabinSeat
+    }
+}
