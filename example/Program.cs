@@ -1,8 +1,10 @@
-// Starts the game in Unity's place: loads the main menu, picks the language given and presses Mining, as the
-// player would.  dotnet run --project example -- [2d] [fi|en|sv]
+// Starts the game in Unity's place and plays a Mining round as the player would: loads the main menu, picks the
+// language given, presses Mining, answers the categories given, presses done and prints each category's answer.
+//   dotnet run --project example -- [2d] [fi|en|sv] [Category=ok|notok ...]
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.XR;
 
@@ -18,6 +20,20 @@ public static class Program
         else UnityEngine.Object.FindObjectOfType<MainMenu2D>().OpenMining();
         PlayerLoop.Run(1f);
         Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+        foreach (string arg in args.Where(a => a.Contains('=')))
+        {
+            string[] parts = arg.Split('=');
+            Answer(vr, Enum.Parse<WorkCardType>(parts[0]), parts[1] == "ok");
+        }
+        if (vr)
+        {
+            HoldTablet(true);
+            Press(Find("TabletDoneButton"));
+        }
+        else UnityEngine.Object.FindObjectOfType<Tablet2D>().CheckAnswers();
+        PlayerLoop.Step();
+        foreach (WorkCardType type in Enum.GetValues<WorkCardType>())
+            Console.WriteLine(type + ": " + Row(vr, type).GetComponentInChildren<AnswerPanel>(true).GetComponent<Text>().text);
         return Debug.Errors.Count == 0 ? 0 : 1;
     }
 
@@ -46,6 +62,29 @@ public static class Program
         else if (language == "fi") UnityEngine.Object.FindObjectOfType<MainMenu2D>().ChangeToFi();
         else if (language == "en") UnityEngine.Object.FindObjectOfType<MainMenu2D>().ChangeToEn();
         else Console.WriteLine("The 2D menu offers no " + language);
+    }
+
+    public static TabletObject Row(bool vr, WorkCardType type)
+        => vr ? UnityEngine.Object.FindObjectOfType<Tablet>().GetTabletObjectCheck(type) : UnityEngine.Object.FindObjectOfType<Tablet2D>().GetTabletObjectCheck(type);
+
+    // Holds the grip of the secondary controller, which brings the active hand item, or lets it go.
+    public static void HoldTablet(bool hold)
+    {
+        OVRInput.SetButton(OVRInput.Button.PrimaryHandTrigger, VRControls.Instance.secondaryController, hold);
+        PlayerLoop.Step();
+    }
+
+    // Sets a category OK or not OK: in VR with the pointer on the tablet's option, in 2D with the option's button method.
+    public static void Answer(bool vr, WorkCardType type, bool ok)
+    {
+        TabletObject row = Row(vr, type);
+        if (!vr)
+        {
+            row.SetIsOk(ok);
+            return;
+        }
+        HoldTablet(true);
+        Press(row.GetComponentsInChildren<TabletOption>()[ok ? 0 : 1].gameObject);
     }
 
     // Aims the primary controller at the target and pulls its trigger for one frame.
