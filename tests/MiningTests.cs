@@ -47,7 +47,7 @@ public class MiningTests : GameTest
         TabletGameManager.Instance.WorkCardObjects = new[] { candidate };
         PlayerLoop.Step();
         Assert.Equal(new[] { candidate }, Picked);
-        GameObject[] group = candidate.GetComponentsInChildren<ObjectGroupItem>(true).Select(g => g.gameObject).ToArray();
+        ObjectGroupItem[] group = candidate.GetComponentsInChildren<ObjectGroupItem>(true);
         switch (name)
         {
             case "Trash":
@@ -64,13 +64,13 @@ public class MiningTests : GameTest
                 break;
             case "Extinguisher":
                 Assert.False(Find("ExtinguisherOk").activeSelf);
-                Assert.Equal(group.Single(g => g.activeSelf).name, candidate.WorkCardItemName);
+                Assert.Equal(group.Single(g => g.gameObject.activeSelf).WorkCardObjectSO.ObjectName, candidate.WorkCardItemName);
                 break;
             case "Bolting":
                 Assert.False(Find("BoltingOk").activeSelf);
-                int shown = group.Count(g => g.activeSelf);
-                Assert.All(group.Take(shown), g => Assert.True(g.activeSelf));
-                Assert.Equal(group[shown - 1].name, candidate.WorkCardItemName);
+                int shown = group.Count(g => g.gameObject.activeSelf);
+                Assert.All(group.Take(shown), g => Assert.True(g.gameObject.activeSelf));
+                Assert.Equal(group[shown - 1].WorkCardObjectSO.ObjectName, candidate.WorkCardItemName);
                 break;
             case "Radio":
                 Assert.Equal(0f, Find<Image>("ReceptionMeter").fillAmount);
