@@ -15,5 +15,18 @@ public abstract class GameTest : IDisposable
     protected static T The<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>(true);
     protected static string TextOf(string name) => Find<UnityEngine.UI.Text>(name).text;
 
+    // A component the scenes don't hold, wired before it wakes, as a scene would wire it.
+    protected static T Make<T>(params object[] fields) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2) Scenes.Set(c, (string)fields[i], fields[i + 1]);
+        go.SetActive(true);
+        return c;
+    }
+
+    protected static AudioClip Clip(string name, float seconds = 0.5f) => AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false);
+
     public virtual void Dispose() => Assert.Empty(Debug.Errors);
 }
