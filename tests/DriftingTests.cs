@@ -35,7 +35,9 @@ public class DriftingTests : GameTest
     [Fact]
     public void FingerTouchMarksACheckOkFromTheRightAndNotOkFromTheLeft()
     {
+        Assert.Equal(-100f, Find("Tarkastuskortti").transform.position.y, 3);
         Program.HoldTablet(true);
+        Assert.Equal(new Vector3(0, 1.2f, 0.4f), Find("Tarkastuskortti").transform.position);
         Touch("Roads", 0.01f);
         var roads = Find<TarkastuskorttiCheck>("Roads");
         RectTransform mark = roads.GetComponentInChildren<RectTransform>(true);

@@ -49,10 +49,10 @@ public class MainMenuTests : GameTest
         Assert.False(Find("LanguageButtons").activeSelf);
         Object.FindObjectOfType<MainMenu2D>().ChangeToFi();
         Assert.Equal("AJOTUNNELI", TextOf("_drifting"));
-        var text = Find<LocalizedText>("_drifting");
+        var text = Find<LocalizedText>("_credits");
         text.Key = "_notInTheFile";
         text.SetText();
-        Assert.Equal("_NOTINTHEFILE", TextOf("_drifting"));
+        Assert.Equal("_notInTheFile", TextOf("_credits"));
     }
 
     [Fact]

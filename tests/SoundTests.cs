@@ -140,13 +140,13 @@ public class SoundTests : GameTest
     {
         LoadDrifting();
         AudioSource Source(string name) => Find(name).GetComponent<AudioSource>();
-        var teleport = The<TeleportSound>();
-        teleport.PlayTeleportSound(TeleportLocationSound.outsideDirt, TeleportLocationSound.cabinSeat);
+        double now = AudioSettings.dspTime;
+        The<TeleportSound>().PlayTeleportSound(TeleportLocationSound.outsideDirt, TeleportLocationSound.cabinSeat);
         PlayerLoop.Run(0.1f);
-        Assert.Equal(0, Source("OutsideDirt").startTime, 0.2);
+        Assert.InRange(Source("OutsideDirt").startTime, now, now + 0.2);
         Assert.False(Source("CabinSeat").isPlaying);
         PlayerLoop.Run(0.2f);
-        Assert.True(Source("CabinSeat").startTime > 0.2);
+        Assert.InRange(Source("CabinSeat").startTime, now + 0.2, now + 0.4);
         Assert.False(Source("LadderAndDeck").isPlaying);
 
         var animation = The<AnimationSoundEvent>();
