@@ -8,9 +8,7 @@ public class DriftingTests : GameTest
 {
     public DriftingTests()
     {
-        Program.Start(true);
-        SceneManager.LoadScene("Drifting");
-        PlayerLoop.Step();
+        Load("Drifting");
         PlayerLoop.Step();
     }
 

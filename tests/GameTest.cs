@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,6 +15,14 @@ public abstract class GameTest : IDisposable
     protected static T Find<T>(string name) where T : Component => Find(name).GetComponent<T>();
     protected static T The<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>(true);
     protected static string TextOf(string name) => Find<UnityEngine.UI.Text>(name).text;
+
+    // A fresh game whose main menu led to the scene; the scene's Starts run in the next frame.
+    protected static void Load(string scene, bool vr = true)
+    {
+        Program.Start(vr);
+        SceneManager.LoadScene(scene);
+        PlayerLoop.Step();
+    }
 
     // A component the scenes don't hold, wired before it wakes, as a scene would wire it.
     protected static T Make<T>(params object[] fields) where T : Component

@@ -18,7 +18,7 @@ public class Mining2DTests : GameTest
     [Fact]
     public void OnlyThe2DPlayerPlaysAndItsTabletIsChecked()
     {
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         PlayerLoop.Step();
         Assert.False(Find("PlayerVR").activeSelf);
         Assert.True(Find("Player2D").activeSelf);
@@ -36,7 +36,7 @@ public class Mining2DTests : GameTest
     [Fact]
     public void SticksMoveAndTurnThePlayerUnlessTheTabletIsUp()
     {
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         GameObject player = Find("Player2D");
         Drag("JoystickMove", 0, 100);
         PlayerLoop.Run(0.5f);
@@ -71,7 +71,7 @@ public class Mining2DTests : GameTest
     [Fact]
     public void TabletSlidesInAndOutAndLeadsBackToTheMenu()
     {
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         var tablet = The<Tablet2D>();
         var container = Find<RectTransform>("Container");
         PlayerLoop.Step();
@@ -93,7 +93,7 @@ public class Mining2DTests : GameTest
     [Fact]
     public void GasDetectorAndRadioComeBeforeTheCameraAndShowTheTunnel()
     {
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         TabletGameManager.Instance.WorkCardObjects = new[] { Find<WorkCardObject>("Radio2D") };
         PlayerLoop.Step();
         var detector = The<gasDetector2d>();
@@ -111,7 +111,7 @@ public class Mining2DTests : GameTest
         PlayerLoop.Run(1f);
         Assert.True(detector.transform.position.y < -3 && radio.transform.position.y < -3);
 
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         TabletGameManager.Instance.WorkCardObjects = new[] { Find<WorkCardObject>("Trash") };
         PlayerLoop.Step();
         Assert.InRange(The<Radio2d>().GetComponentInChildren<Image>().fillAmount, 0.4f, 0.8f);
@@ -120,7 +120,7 @@ public class Mining2DTests : GameTest
     [Fact]
     public void ShowAnswerInTwoDShowsTheDeviationAndMovesThePlayerThere()
     {
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         WorkCardObject placed = Find<WorkCardObject>("Extinguisher");
         TabletGameManager.Instance.WorkCardObjects = new[] { placed };
         PlayerLoop.Step();

@@ -8,21 +8,13 @@ using Xunit;
 
 public class MiningTests : GameTest
 {
-    // The Mining scene loaded from the main menu; its Starts run in the next frame.
-    public static void LoadMining(bool vr)
-    {
-        Program.Start(vr);
-        SceneManager.LoadScene("Mining");
-        PlayerLoop.Step();
-    }
-
     static List<WorkCardObject> Picked => TabletGameManager.Instance.PickedWorkCardObjects;
     static bool Placed(WorkCardType type) => Picked.Any(w => w.WorkCardType == type);
 
     [Fact]
     public void RoundPicksSomeCandidatesAndFilesEachUnderItsCategory()
     {
-        LoadMining(true);
+        Load("Mining");
         int candidates = TabletGameManager.Instance.WorkCardObjects.Length;
         PlayerLoop.Step();
         Assert.InRange(Picked.Count, 1, candidates - 1);
@@ -42,7 +34,7 @@ public class MiningTests : GameTest
     [InlineData("GasLevels")]
     public void PickedCandidateChangesTheTunnelAsItsKindDoes(string name)
     {
-        LoadMining(true);
+        Load("Mining");
         WorkCardObject candidate = Find<WorkCardObject>(name);
         TabletGameManager.Instance.WorkCardObjects = new[] { candidate };
         PlayerLoop.Step();
@@ -89,7 +81,7 @@ public class MiningTests : GameTest
     [Fact]
     public void MenuAndHandItemsFollowTheControllers()
     {
-        LoadMining(true);
+        Load("Mining");
         PlayerLoop.Step();
         GameObject container = Find("MenuContainer");
         Input.PressKey(KeyCode.Space);
@@ -137,7 +129,7 @@ public class MiningTests : GameTest
     [Fact]
     public void DoneButtonChecksEveryCategoryAndLocksTheTablet()
     {
-        LoadMining(true);
+        Load("Mining");
         PlayerLoop.Step();
         var answers = new Dictionary<WorkCardType, bool>();
         foreach (WorkCardType type in System.Enum.GetValues<WorkCardType>())
@@ -170,7 +162,7 @@ public class MiningTests : GameTest
     [Fact]
     public void ShowAnswerButtonShowsTheDeviationAndTeleportsThere()
     {
-        LoadMining(true);
+        Load("Mining");
         PlayerLoop.Step();
         WorkCardObject placed = Picked.First(w => !w.GetComponent<EndTeleportPoint>().dontTeleport);
         Program.Answer(true, placed.WorkCardType, true);

@@ -2,20 +2,11 @@ using System.Linq;
 using Obdeto;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class SoundTests : GameTest
 {
-    static void LoadDrifting()
-    {
-        Program.Start(true);
-        SceneManager.LoadScene("Drifting");
-        PlayerLoop.Step();
-        PlayerLoop.Step();
-    }
-
     static SoundEffectPreset Preset(bool waitIfPlaying, params SoundEffectPreset.SoundLayer[] layers)
     {
         var preset = ScriptableObject.CreateInstance<SoundEffectPreset>();
@@ -138,7 +129,8 @@ public class SoundTests : GameTest
     [Fact]
     public void RigSoundsPlayForTheirEvents()
     {
-        LoadDrifting();
+        Load("Drifting");
+        PlayerLoop.Step();
         AudioSource Source(string name) => Find(name).GetComponent<AudioSource>();
         double now = AudioSettings.dspTime;
         The<TeleportSound>().PlayTeleportSound(TeleportLocationSound.outsideDirt, TeleportLocationSound.cabinSeat);
@@ -163,7 +155,7 @@ public class SoundTests : GameTest
         pedal.PlayBrakeSound(false);
         Assert.Equal("brakeOff", Source("BrakePedal").clip.name);
 
-        MiningTests.LoadMining(false);
+        Load("Mining", false);
         PlayerLoop.Step();
         var steps = The<MovementSound>();
         steps.StartCoroutine(steps.PlayFootstep(1f));
@@ -241,7 +233,8 @@ public class SoundTests : GameTest
     [Fact]
     public void AmbienceStartsInTheLobbyAndMovesToItsScenesSnapshot()
     {
-        LoadDrifting();
+        Load("Drifting");
+        PlayerLoop.Step();
         var transition = The<SnapshotTransition>();
         AudioMixer mixer = ((AudioMixerSnapshot)Scenes.Get(transition, "lobbyRoomSnapshot")).audioMixer;
         Assert.Equal("LobbyRoom", mixer.currentSnapshot.name);

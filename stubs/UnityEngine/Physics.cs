@@ -111,13 +111,13 @@ namespace UnityEngine
             foreach (Rigidbody rb in all.OfType<Rigidbody>().Where(r => !r.isKinematic && !r.pendingDestroy && r.gameObject.activeInHierarchy).ToList())
                 rb.transform.position += rb.velocity * Time.deltaTime;
             List<Collider> colliders = all.OfType<Collider>().Where(c => c.Usable).ToList();
+            bool[] bodies = colliders.Select(c => c.GetComponentInParent<Rigidbody>() != null).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if ((a.isTrigger || b.isTrigger) && (a.GetComponentInParent<Rigidbody>() != null || b.GetComponentInParent<Rigidbody>() != null)
-                        && a.gameObject != b.gameObject && Overlap(a, b))
+                    if ((a.isTrigger || b.isTrigger) && (bodies[i] || bodies[j]) && a.gameObject != b.gameObject && Overlap(a, b))
                         now.Add((a, b));
                 }
             foreach ((Collider a, Collider b) in now.Where(p => !touching.Contains(p)).ToList()) Message("OnTriggerEnter", a, b);

@@ -93,15 +93,29 @@ namespace UnityEngine
         internal static void Destroy(Object o)
         {
             if (o is null || o.destroyed || o.pendingDestroy) return;
-            IEnumerable<Component> components = o is GameObject g
-                ? g.Tree(true).SelectMany(x => { x.pendingDestroy = true; return x.components; }).ToList()
-                : new[] { (Component)o };
-            foreach (Component c in components)
+            List<GameObject> tree = o is GameObject g ? g.Tree(true).ToList() : new List<GameObject>();
+            tree.ForEach(x => x.pendingDestroy = true);
+            foreach (Component c in o is Component one ? new List<Component> { one } : tree.SelectMany(x => x.components).ToList())
             {
                 c.pendingDestroy = true;
                 Refresh(c);
             }
             destroyQueue.Add(o);
+        }
+
+        // The objects destroyed in this frame go now.
+        static void Flush()
+        {
+            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
+            destroyQueue.Clear();
+        }
+
+        // Destroys the scene's root objects that the filter picks, at once.
+        static void DestroyRoots(Func<GameObject, bool> pick)
+        {
+            foreach (GameObject g in all.Select(c => c.gameObject).Distinct().Where(g => g.transform.parent == null && pick(g)).ToList())
+                Destroy(g);
+            Flush();
         }
 
         static void DestroyNow(Object o)
@@ -193,8 +207,7 @@ namespace UnityEngine
             foreach (Coroutine c in Coroutines.ToList())
                 if (Coroutines.Contains(c) && c.wait is WaitForEndOfFrame && c.frame == frame)
                     Advance(c);
-            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
-            destroyQueue.Clear();
+            Flush();
             Input.keysDown.Clear();
             if (pendingScene != null) LoadNow();
         }
@@ -207,10 +220,7 @@ namespace UnityEngine
         // Everything destroyed, time at zero, input released: a fresh engine for the next test.
         public static void Reset()
         {
-            foreach (GameObject g in all.Select(c => c.gameObject).Distinct().Where(g => g.transform.parent == null).ToList())
-                Destroy(g);
-            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
-            destroyQueue.Clear();
+            DestroyRoots(g => true);
             all.Clear();
             Coroutines.Clear();
             Invokes.Clear();
@@ -230,10 +240,7 @@ namespace UnityEngine
         {
             string scene = pendingScene;
             pendingScene = null;
-            foreach (GameObject g in all.Select(c => c.gameObject).Distinct().Where(g => g.transform.parent == null && !g.keep).ToList())
-                Destroy(g);
-            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
-            destroyQueue.Clear();
+            DestroyRoots(g => !g.keep);
             SceneManager.active = new Scene { name = scene };
             deferred = new List<Behaviour>();
             try
