@@ -180,6 +180,15 @@ public class MiningTests : GameTest
         Assert.Equal(1f, The<OVRScreenFade>().targetAlpha);
         PlayerLoop.Run(1f);
         Assert.Equal(placed.GetComponent<EndTeleportPoint>().target.position, Find("PlayerVR").transform.position);
+        AudioSource ui = (AudioSource)Scenes.Get(UISoundManager.instance, "commonUISource");
+        for (int i = 0; i < 2; i++)
+        {
+            if (i > 0) Program.Press(row.GetComponentInChildren<ShowAnswerButton>().gameObject);
+            Assert.True(row.GetComponentInChildren<SummaryPanel>(true).gameObject.activeSelf);
+            Program.Press(row.GetComponentInChildren<ShowOrClosePanelButton>().gameObject);
+            Assert.False(row.GetComponentInChildren<SummaryPanel>(true).gameObject.activeSelf);
+            Assert.Equal("close", ui.clip.name);
+        }
 
         TabletObject clean = Program.Row(true, WorkCardType.ProtectionEquipment);
         Program.Press(clean.GetComponentInChildren<ShowAnswerButton>().gameObject);
