@@ -181,12 +181,13 @@ public class MiningTests : GameTest
         PlayerLoop.Run(1f);
         Assert.Equal(placed.GetComponent<EndTeleportPoint>().target.position, Find("PlayerVR").transform.position);
         AudioSource ui = (AudioSource)Scenes.Get(UISoundManager.instance, "commonUISource");
+        GameObject panel = row.GetComponentInChildren<SummaryPanel>(true).gameObject;
         for (int i = 0; i < 2; i++)
         {
             if (i > 0) Program.Press(row.GetComponentInChildren<ShowAnswerButton>().gameObject);
-            Assert.True(row.GetComponentInChildren<SummaryPanel>(true).gameObject.activeSelf);
+            Assert.True(panel.activeSelf);
             Program.Press(row.GetComponentInChildren<ShowOrClosePanelButton>().gameObject);
-            Assert.False(row.GetComponentInChildren<SummaryPanel>(true).gameObject.activeSelf);
+            Assert.False(panel.activeSelf);
             Assert.Equal("close", ui.clip.name);
         }
 
