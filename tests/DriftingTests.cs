@@ -99,6 +99,7 @@ public class DriftingTests : GameTest
 
         Pinch();
         Left.transform.position = Right.transform.position = new Vector3(0, 1, 0);
+        Right.transform.rotation = Quaternion.Euler(0, 0, 180);
         Assert.True(hands.GetPalmFacingFaceL() && hands.GetPalmFacingFaceR());
         Assert.False(hands.GetMenuGesture());
         Pinch(Left, Right);
@@ -121,7 +122,7 @@ public class DriftingTests : GameTest
         Vector3 button = Find("TestButton").transform.position;
         Tip(Right, 0, head + (button - head) * 0.3f);
         PlayerLoop.Run(0.5f);
-        Assert.Equal(button.y, Find<RectTransform>("Pointer").anchoredPosition.y, 1);
+        Assert.Equal(Find("MenuCanvas").transform.InverseTransformPoint(button).y, Find<RectTransform>("Pointer").anchoredPosition.y, 1);
 
         Pinch(Right);
         Assert.True(Find<TestButton>("TestButton").pressed);

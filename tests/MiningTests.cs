@@ -113,6 +113,7 @@ public class MiningTests : GameTest
         Assert.True(The<Tablet>().isActive && !The<Radio>().isActive);
 
         Program.Press(Find("MenuFlipHands"));
+        Program.Press(Find("MenuFlipHands"));
         Assert.Equal(OVRInput.Controller.LTouch, VRControls.Instance.primaryController);
         Assert.Equal(OVRInput.Controller.RTouch, VRControls.Instance.secondaryController);
         Program.Press(Find("MenuClose"));

@@ -118,6 +118,10 @@ public class SoundTests : GameTest
         started = sources[0].startTime;
         PlayerLoop.Run(2f);
         Assert.Equal(started, sources[0].startTime);
+        effect.PlaySoundEffect(Preset(false, Layer("a"), Layer("b"), Layer("c")));
+        sources = effect.GetComponents<AudioSource>();
+        Assert.Equal("c", sources[2].clip.name);
+        Assert.True(sources[2].isPlaying);
 
         AudioSource[] group = Enumerable.Range(0, 3).Select(i => new GameObject("Source" + i).AddComponent<AudioSource>()).ToArray();
         Make<RandomizeSoundInGroup>("groupedSources", group, "clips", new[] { Clip("x") }, "minVolume", 0.2f, "maxVolume", 0.3f, "minPitch", 1f, "maxPitch", 1.2f);
@@ -206,12 +210,12 @@ public class SoundTests : GameTest
         Assert.Equal(first + 4, Sources("Stem00")[1].startTime, 3);
         PlayerLoop.Run(4f);
         Assert.Equal(first + 8, Sources("Stem00")[0].startTime, 3);
-        Assert.Equal(0.64f, Sources("Stem00")[0].volume, 3);
+        Assert.Equal(0.8f, Sources("Stem00")[0].volume, 3);
         Assert.Equal(0f, Sources("Stem01")[0].volume, 3);
         music.SetIntensity(2);
         PlayerLoop.Run(2f);
         Assert.Equal(0f, Sources("Stem00")[0].volume, 3);
-        Assert.Equal(0.64f, Sources("Stem01")[0].volume, 3);
+        Assert.Equal(0.8f, Sources("Stem01")[0].volume, 3);
 
         Make<MusicProgressTrigger>("newProgress", 1, "delay", 0.5f, "triggerWhenEnabled", true);
         PlayerLoop.Run(0.4f);
@@ -220,11 +224,16 @@ public class SoundTests : GameTest
         Assert.Equal(1, music.progress);
         double once = Sources("Stem10")[0].startTime;
         Assert.True(once > 8);
+        Assert.Equal(once, Sources("Stem11")[0].startTime);
         PlayerLoop.Run(8f);
         Assert.False(Find<MusicStem>("Stem10").playing);
         Assert.Equal(0, Sources("Stem10")[1].startTime);
         Assert.Equal(once, Sources("Stem10")[0].startTime);
         Assert.Equal(0f, Sources("Stem01")[0].volume, 3);
+        music.SetProgress(0);
+        music.SetProgress(1);
+        PlayerLoop.Run(1f);
+        Assert.Equal(once, Sources("Stem11")[0].startTime);
 
         music.PlayScoreStinger(0);
         Assert.True(Find("Stinger0").GetComponent<AudioSource>().isPlaying);

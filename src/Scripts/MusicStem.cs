@@ -56,7 +56,7 @@ namespace Obdeto
 
         private void AdjustVolumeScale()
         {
-            musicVolume = baseVolume;
+            musicVolume = 1f;
         }
 
         private void AdjustVolumeScaleTemp()
@@ -85,7 +85,7 @@ namespace Obdeto
 
         public void PlayStem()
         {
-            if (this.playing) return; // Avoid playing twice
+            if (this.playing || myNode.dontLoop && myNode.hasPlayed) return; // Avoid playing twice, or again once played
 
             toggle = 0;
             nextEventTime = AudioSettings.dspTime + 1f; // The "nextEventTime" should not inccur audio sampling error
@@ -94,7 +94,7 @@ namespace Obdeto
 
         public void Update()
         {
-            if (myNode != null && myNode.dontLoop && myNode.hasPlayed) // Play once maximum
+            if (myNode != null && myNode.dontLoop && myNode.hasPlayed && toggle == 1) // Play once maximum
             {
                 playing = false;
                 return;

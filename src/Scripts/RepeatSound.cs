@@ -21,7 +21,7 @@ namespace Obdeto
                 preset = p;
 
                 interval = repeatInterval + Random.Range(-maxIntervalRandomization / 2f, maxIntervalRandomization / 2f);
-                InvokeRepeating("Repeat", initialInterval, interval);
+                Invoke("Repeat", initialInterval);
             }
             else
             {
@@ -36,6 +36,7 @@ namespace Obdeto
                 return;
             }
             sound.PlaySoundEffect(preset);
+            Invoke("Repeat", interval);
             interval = repeatInterval + Random.Range(-maxIntervalRandomization / 2f, maxIntervalRandomization / 2f);
         }
     }

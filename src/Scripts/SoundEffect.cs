@@ -10,12 +10,12 @@ namespace Obdeto
 
         void Awake()
         {
-            Initialize(preset.layers.Length);
+            Initialize(preset.layers.Length, preset);
         }
 
-        void Initialize(int sourcesCount)
+        void Initialize(int sourcesCount, SoundEffectPreset effect)
         {
-            if (sources != null) return; // Already initialized
+            if (sources != null && sources.Length == sourcesCount) return; // Already initialized
 
             sources = new AudioSource[sourcesCount];
 
@@ -33,9 +33,9 @@ namespace Obdeto
                 sources[i] = gameObject.AddComponent<AudioSource>();
                 sources[i].playOnAwake = false;
                 sources[i].dopplerLevel = 0;
-                sources[i].spatialBlend = preset.layers[i].spatialBlend;
-                sources[i].minDistance = preset.layers[i].minDistance;
-                sources[i].maxDistance = preset.layers[i].maxDistance;
+                sources[i].spatialBlend = effect.layers[i].spatialBlend;
+                sources[i].minDistance = effect.layers[i].minDistance;
+                sources[i].maxDistance = effect.layers[i].maxDistance;
             }
         }
 
@@ -46,7 +46,7 @@ namespace Obdeto
 
             if (sources == null || sources.Length != effect.layers.Length) // Someone at the edit time changed the preset layers
             {
-                Initialize(effect.layers.Length);
+                Initialize(effect.layers.Length, effect);
             }
 
             if (effect.waitIfPlaying && IsPlaying()) return;

@@ -55,17 +55,6 @@ namespace UnityEngine
         internal Num.Vector3 Nv => new Num.Vector3(x, y, z);
     }
 
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
-        public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
-        public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
-        public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-        public static implicit operator Vector2(Vector4 v) => new Vector2(v.x, v.y);
-    }
-
     public struct Quaternion
     {
         public float x, y, z, w;
@@ -119,15 +108,15 @@ namespace UnityEngine
 
     public struct Matrix4x4
     {
-        Vector4 c0, c1, c2, c3;
+        Vector3 c0, c1, c2, c3;
         internal Matrix4x4(Vector3 c0, Vector3 c1, Vector3 c2, Vector3 c3)
         {
             this.c0 = c0;
             this.c1 = c1;
             this.c2 = c2;
-            this.c3 = new Vector4(c3.x, c3.y, c3.z, 1);
+            this.c3 = c3;
         }
-        public static Vector4 operator *(Matrix4x4 m, Vector4 v) => m.c0 * v.x + m.c1 * v.y + m.c2 * v.z + m.c3 * v.w;
+        public Vector3 MultiplyPoint3x4(Vector3 p) => c0 * p.x + c1 * p.y + c2 * p.z + c3;
     }
 
     public struct Color

@@ -206,9 +206,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
-        public void StopCoroutine(IEnumerator routine) => PlayerLoop.Coroutines.RemoveAll(c => c.routine == routine);
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-            => PlayerLoop.Invokes.Add(new PlayerLoop.Invoke { owner = this, method = methodName, next = Time.timeDouble + time, rate = repeatRate });
+        public void StopAllCoroutines() => PlayerLoop.Coroutines.RemoveAll(c => c.owner == (object)this);
+        public void Invoke(string methodName, float time)
+            => PlayerLoop.Invokes.Add(new PlayerLoop.Invoke { owner = this, method = methodName, next = Time.timeDouble + time });
         public void CancelInvoke(string methodName) => PlayerLoop.Invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
     }
 

@@ -28,7 +28,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double next;
-            public float rate;
         }
 
         internal static void Register(Component c) => all.Add(c);
@@ -196,9 +195,9 @@ namespace UnityEngine
                     && (c.wait is WaitForSeconds ? Time.timeDouble >= c.resumeAt - 1e-6 : c.frame < frame))
                     Advance(c);
             foreach (Invoke i in Invokes.ToList())
-                while (Invokes.Contains(i) && Time.timeDouble >= i.next - 1e-6 && i.owner.gameObject.activeInHierarchy)
+                if (Invokes.Contains(i) && Time.timeDouble >= i.next - 1e-6 && i.owner.gameObject.activeInHierarchy)
                 {
-                    i.next += i.rate;
+                    Invokes.Remove(i);
                     MethodInfo m = i.owner.GetType().GetMethod(i.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     try { m.Invoke(i.owner, null); }
                     catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }

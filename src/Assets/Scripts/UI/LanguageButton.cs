@@ -9,7 +9,7 @@ public class LanguageButton : VRPressButton
 
     private void OnDisable()
     {
-        StopCoroutine(ResetCanPress());
+        StopAllCoroutines();
         _canPress = true;
     }
 

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 public class IngameMenu_FlipHands : VRPressButton {
     private bool _canPress = true;
     public override void Press() {
-        VRControls.Instance.flippedControls = !VRControls.Instance.flippedControls;
         if (_canPress)
         {
+            VRControls.Instance.flippedControls = !VRControls.Instance.flippedControls;
             _canPress = false;
             Obdeto.UISoundManager.instance.PlayButtonClickSound();
             StartCoroutine(ResetCanPress());
@@ -16,7 +16,7 @@ public class IngameMenu_FlipHands : VRPressButton {
 
     private void OnDisable()
     {
-        StopCoroutine(ResetCanPress());
+        StopAllCoroutines();
         _canPress = true;
     }
 

@@ -8,7 +8,7 @@ public class ButtonLanguageSettings : VRPressButton {
     bool canPress = true;
 
     private void OnDisable() {
-        StopCoroutine(ResetCanPress());
+        StopAllCoroutines();
         canPress = true;
     }
 

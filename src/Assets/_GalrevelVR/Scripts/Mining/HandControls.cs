@@ -66,11 +66,13 @@ public class HandControls : MonoBehaviour {
     public void ChangePrimaryHand() {
         if(_primaryHand == _rightHand) {
             _leftAnimator.enabled = false;
+            _rightAnimator.enabled = true;
             _primaryHand = _leftHand;
             _secondaryHand = _rightHand;
         }
         else {
             _rightAnimator.enabled = false;
+            _leftAnimator.enabled = true;
             _primaryHand = _rightHand;
             _secondaryHand = _leftHand;
         }
@@ -128,7 +130,7 @@ public class HandControls : MonoBehaviour {
             (_head.transform.position - hand.transform.position).normalized
         );
 
-        if(dotProduct > 0.75f || dotProduct < -0.75f) {
+        if(dotProduct > 0.75f) {
             return true;
         }
 

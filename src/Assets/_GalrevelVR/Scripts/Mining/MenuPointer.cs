@@ -35,7 +35,7 @@ public class MenuPointer : MonoBehaviour {
     }
 
     private void UpdatePointerPosition() {
-        Vector2 movePos = _rectTransform.worldToLocalMatrix * _pointerPos;
+        Vector2 movePos = _rectTransform.worldToLocalMatrix.MultiplyPoint3x4(_pointerPos);
         _pointer.anchoredPosition = Vector3.Lerp(_pointer.anchoredPosition, movePos, 0.5f);
     }
 

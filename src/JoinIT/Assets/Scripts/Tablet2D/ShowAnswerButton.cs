@@ -19,7 +19,7 @@ public class ShowAnswerButton : VRPressButton {
 	}
 
 	void OnDisable() {
-		StopCoroutine(ResetCanPress());
+		StopAllCoroutines();
 		_canPress = true;
 	}
 
