@@ -63,18 +63,18 @@ public class TabletObject : MonoBehaviour
             checkMark.gameObject.SetActive(false);
         }
 
-        var okSelectable = buttonNotOk.GetComponent<Button>();
-
-        if (okSelectable)
-        {
-            okSelectable.interactable = false;
-        }
-
-        Button notOkSelectable = buttonOk.GetComponent<Button>();
+        var notOkSelectable = buttonNotOk.GetComponent<Button>();
 
         if (notOkSelectable)
         {
             notOkSelectable.interactable = false;
+        }
+
+        Button okSelectable = buttonOk.GetComponent<Button>();
+
+        if (okSelectable)
+        {
+            okSelectable.interactable = false;
         }
     }
 

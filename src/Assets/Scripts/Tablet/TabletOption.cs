@@ -31,9 +31,9 @@ public class TabletOption : MonoBehaviour
 
     private void Update()
     {
-        var tablet = FindObjectOfType<Tablet>().gameObject.transform.InverseTransformPoint(tabletObject.transform.position).y * 100;
+        var tabletHeight = FindObjectOfType<Tablet>().gameObject.transform.InverseTransformPoint(tabletObject.transform.position).y * 100;
 
-        if (tablet > -10 && tablet < 7)
+        if (tabletHeight > -10 && tabletHeight < 7)
         {
             canPress = true;
         }

@@ -28,16 +28,16 @@ public class WorkCardAnswerChecker : MonoBehaviour {
 		return answer;
 	}
 
-	public Answer CheckUserAnswer(TabletObject tarkastuskorttiCheck, List<WorkCardObject> workCardObjects) {
+	public Answer CheckUserAnswer(TabletObject tabletObject, List<WorkCardObject> workCardObjects) {
 		Answer answer;
 		if (workCardObjects != null && workCardObjects.Count > 0) {
-			if (tarkastuskorttiCheck.isOk) {
+			if (tabletObject.isOk) {
 				answer = Answer.Wrong;
 			} else {
 				answer = Answer.Right;
 			}
 		} else {
-			if (tarkastuskorttiCheck.isOk) {
+			if (tabletObject.isOk) {
 				answer = Answer.Right;
 			} else {
 				answer = Answer.Wrong;
