@@ -26,8 +26,6 @@ namespace Obdeto
                 Destroy(source); // We need to destroy sources we are going to create
             }
 
-            t_Sources.Initialize();
-
             for (int i = 0; i < sourcesCount; i++)
             {
                 sources[i] = gameObject.AddComponent<AudioSource>();

@@ -84,8 +84,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>(bool includeInactive = false) where T : Object
             => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
-        public static Object FindObjectOfType(Type type)
-            => PlayerLoop.Find(false).FirstOrDefault(type.IsInstanceOfType);
         public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
             => PlayerLoop.Find(includeInactive).OfType<T>().ToArray();
     }

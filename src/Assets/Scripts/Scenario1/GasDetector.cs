@@ -49,9 +49,7 @@ public class GasDetector : HandItem
 
     string GenerateText()
     {
-        string returnText = "";
-
-        returnText = "O2: " + o2_level.ToString() + " % \n";
+        string returnText = "O2: " + o2_level.ToString() + " % \n";
         returnText += "CO: " + co_level.ToString() + " ppm \n";
         returnText += "NO2: " + no2_level.ToString() + " ppm \n";
         returnText += "NH3: " + nh3_level.ToString() + " pmm";

@@ -30,6 +30,6 @@ public class IngameMenu_backToMenu : VRPressButton
         fade.FadeOut();
 
         yield return new WaitForSeconds(0.6f);
-        SceneManager.LoadScene(("MainMenu"));
+        SceneManager.LoadScene("MainMenu");
     }
 }

@@ -37,7 +37,7 @@ public class LocalizationManager : MonoBehaviour {
         get {
             // Create new instance if one does not exist
             if (instance == null) {
-                instance = FindObjectOfType(typeof(LocalizationManager)) as LocalizationManager;
+                instance = FindObjectOfType<LocalizationManager>();
                 if (!instance) {
                     instance = new GameObject("LocalizationManager").AddComponent<LocalizationManager>();
                     DontDestroyOnLoad(instance.gameObject);

@@ -116,7 +116,7 @@ public class HandControls : MonoBehaviour {
 
     public bool GetPalmFacingFace(OVRHand hand) {
 
-        Vector3 palmDirection = Vector3.zero;
+        Vector3 palmDirection;
 
         if (hand.GetComponent<OVRSkeleton>().GetSkeletonType() == OVRSkeleton.SkeletonType.HandRight) {
             palmDirection = -hand.transform.up;

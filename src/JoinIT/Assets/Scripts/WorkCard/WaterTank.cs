@@ -16,7 +16,7 @@ public class WaterTank : MonoBehaviour {
 
 	void SetWaterLevel() {
 		if (workCardObject.isOk) {
-			waterLevel = Random.Range(00.0f, 50.0f);
+			waterLevel = Random.Range(0.0f, 50.0f);
 		} else {
 			waterLevel = Random.Range(95.0f, 100.0f);
 		}

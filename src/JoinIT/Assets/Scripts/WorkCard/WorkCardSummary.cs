@@ -46,7 +46,6 @@ public class WorkCardSummary : MonoBehaviour {
 				go.SetActive(true);
 				summaryItems.Add(summaryTemplate);
 			} else {
-				summaryTemplate = summaryTemplate.gameObject.GetComponent<SummaryPanel>();
 				summaryTemplate.SetTemplate(workCardItems[i]);
 				summaryItems[i].gameObject.SetActive(true);
 			}
