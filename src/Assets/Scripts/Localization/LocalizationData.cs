@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 [Serializable]
 public class LocalizationData
@@ -12,13 +13,13 @@ public class LocalizationItem
 {
     public string key;
 
-    [UnityEngine.TextAreaAttribute(minLines: 1, maxLines: 20)]
+    [TextArea(1, 20)]
     public string fi;
 
-    [UnityEngine.TextAreaAttribute(minLines: 1, maxLines: 20)]
+    [TextArea(1, 20)]
     public string en;
 
-    [UnityEngine.TextAreaAttribute(minLines: 1, maxLines: 20)]
+    [TextArea(1, 20)]
     public string sv;
 
 }
