@@ -10,7 +10,7 @@ public class TabletGameManager : MonoBehaviour {
     [SerializeField] Tablet tablet;
     [SerializeField] Tablet2D tablet2d;
 
-    WorkCardObjectPicker workCardItemPicker;
+    WorkCardObjectPicker workCardObjectPicker;
     WorkCardAnswerChecker workCardAnswerChecker;
 
     public WorkCardObject[] WorkCardObjects { get => workCardObjects; set => workCardObjects = value; }
@@ -27,9 +27,9 @@ public class TabletGameManager : MonoBehaviour {
             Destroy(this);
         }
 
-        workCardItemPicker = GetComponent<WorkCardObjectPicker>();
-        if (workCardItemPicker == null) {
-            workCardItemPicker = gameObject.AddComponent<WorkCardObjectPicker>();
+        workCardObjectPicker = GetComponent<WorkCardObjectPicker>();
+        if (workCardObjectPicker == null) {
+            workCardObjectPicker = gameObject.AddComponent<WorkCardObjectPicker>();
         }
 
         workCardAnswerChecker = GetComponent<WorkCardAnswerChecker>();
@@ -43,9 +43,9 @@ public class TabletGameManager : MonoBehaviour {
     }
 
     void Start() {
-        if (drawObjects && workCardItemPicker != null && workCardObjects != null && workCardObjects.Length > 0)
+        if (drawObjects && workCardObjectPicker != null && workCardObjects != null && workCardObjects.Length > 0)
         {
-            PickedWorkCardObjects = workCardItemPicker.GetWorkCardObjects(workCardObjects);
+            PickedWorkCardObjects = workCardObjectPicker.GetWorkCardObjects(workCardObjects);
             AddPickedObjectsToWorkCardItems();
         }
     }

@@ -14,7 +14,7 @@ public class WorkCardGameManager : MonoBehaviour {
 		set { workCardObjects = value; }
 	}
 
-	// Picked items from WorkCardItemPicker
+	// Picked items from WorkCardObjectPicker
 	List<WorkCardObject> pickedWorkCardObjects;
 	public List<WorkCardObject> PickedWorkCardObjects {
 		get { return pickedWorkCardObjects; }
@@ -23,7 +23,7 @@ public class WorkCardGameManager : MonoBehaviour {
 
 	[SerializeField]
 	Tarkastuskortti tarkastuskortti;
-	WorkCardObjectPicker workCardItemPicker;
+	WorkCardObjectPicker workCardObjectPicker;
 	// Compare picked items to WorkCards - check answers.
 	WorkCardAnswerChecker workCardAnswerChecker;
 
@@ -44,10 +44,10 @@ public class WorkCardGameManager : MonoBehaviour {
 		} else {
 			Destroy(gameObject);
 		}
-		if (workCardItemPicker == null) {
-			workCardItemPicker = GetComponent<WorkCardObjectPicker>();
+		if (workCardObjectPicker == null) {
+			workCardObjectPicker = GetComponent<WorkCardObjectPicker>();
 		} else {
-			workCardItemPicker = gameObject.AddComponent<WorkCardObjectPicker>();
+			workCardObjectPicker = gameObject.AddComponent<WorkCardObjectPicker>();
 		}
 		if (workCardAnswerChecker == null) {
 			workCardAnswerChecker = GetComponent<WorkCardAnswerChecker>();
@@ -62,12 +62,12 @@ public class WorkCardGameManager : MonoBehaviour {
 
 	void Start() {
 		if (drawObjects) {
-			if (workCardItemPicker != null && workCardObjects != null && workCardObjects.Length > 0) {
-				pickedWorkCardObjects = workCardItemPicker.GetWorkCardObjects(workCardObjects);
+			if (workCardObjectPicker != null && workCardObjects != null && workCardObjects.Length > 0) {
+				pickedWorkCardObjects = workCardObjectPicker.GetWorkCardObjects(workCardObjects);
 				AddPickedObjectsToWorkCardItems();
 			}
 		} else {
-			pickedWorkCardObjects = workCardItemPicker.GetWorkCardObjects(onlyTesting);
+			pickedWorkCardObjects = workCardObjectPicker.GetWorkCardObjects(onlyTesting);
 			AddPickedObjectsToWorkCardItems();
 		}
 	}
