@@ -10,12 +10,12 @@ namespace Obdeto
 
         void Awake()
         {
-            Initialize(preset.layers.Length, preset);
+            Initialize(preset);
         }
 
-        void Initialize(int sourcesCount, SoundEffectPreset effect)
+        void Initialize(SoundEffectPreset effect)
         {
-            if (sources != null && sources.Length == sourcesCount) return; // Already initialized
+            int sourcesCount = effect.layers.Length;
 
             sources = new AudioSource[sourcesCount];
 
@@ -44,7 +44,7 @@ namespace Obdeto
 
             if (sources == null || sources.Length != effect.layers.Length) // Someone at the edit time changed the preset layers
             {
-                Initialize(effect.layers.Length, effect);
+                Initialize(effect);
             }
 
             if (effect.waitIfPlaying && IsPlaying()) return;
